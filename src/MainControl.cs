@@ -964,11 +964,10 @@ public class MainControl : MonoBehaviour
         int whatitem = 0;
         try
         {
-            // Random.Range with int arguments excludes the upper bound, so the last unlocked
-            // recipe in AvailableLIST is never picked. With one entry the range is (0,0), which
-            // returns 0. With an empty list the indexer throws and the catch falls back to item
-            // 351.
-            whatitem = AvailableLIST[Random.Range(0, AvailableLIST.Count - 1)];
+            // Random.Range with int arguments excludes the upper bound, so Count covers every
+            // unlocked recipe in AvailableLIST. With an empty list the indexer throws and the
+            // catch falls back to item 351.
+            whatitem = AvailableLIST[Random.Range(0, AvailableLIST.Count)];
         }
         catch
         {
@@ -1110,9 +1109,8 @@ public class MainControl : MonoBehaviour
         int whatitem = 0;
         try
         {
-            // As in the first random order, the last list entry can never be drawn, and an empty
-            // list lands in the catch and uses item 351.
-            whatitem = AvailableLIST[Random.Range(0, AvailableLIST.Count - 1)];
+            // As in the first random order, an empty list lands in the catch and uses item 351.
+            whatitem = AvailableLIST[Random.Range(0, AvailableLIST.Count)];
         }
         catch
         {

@@ -167,7 +167,7 @@ public class Setting : MonoBehaviour
                 sys = AF.Sys;
             }
         }
-        PlayerPrefs.SetInt("language0", 1);
+        PlayerPrefs.SetInt("language0", language.value);
         int lang = PlayerPrefs.GetInt("language0");
 
         string[] s=AF.Language[lang];
@@ -200,7 +200,7 @@ public class Setting : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlike first run, Japanese falls back to 0 here. Music and sfx return to 1, other prefs keep
+    /// As on first run, the language follows the system. Music and sfx return to 1, other prefs keep
     /// their values, and everything is written immediately.
     /// </summary>
     public void Default()
@@ -220,6 +220,9 @@ public class Setting : MonoBehaviour
             case "English":
             PlayerPrefs.SetInt("language0",0);
             break;
+            case "Japanese":
+            PlayerPrefs.SetInt("language0",3);
+            break;
             default:
             PlayerPrefs.SetInt("language0",0);
             break;
@@ -235,7 +238,7 @@ public class Setting : MonoBehaviour
     public void Confirm()
     {
         
-        PlayerPrefs.SetInt("language0", 1);
+        PlayerPrefs.SetInt("language0", language.value);
 
         PlayerPrefs.SetInt("fullScreen", Resolution.value);
 

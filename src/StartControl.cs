@@ -59,7 +59,7 @@ public class StartControl : MonoBehaviour
         if (!PlayerPrefs.HasKey("music"))
         {
             PlayerPrefs.SetFloat("music", 1);
-            PlayerPrefs.SetFloat("SFX", 1);
+            PlayerPrefs.SetFloat("sfx", 1);
         }
         if (!PlayerPrefs.HasKey("autosave"))
         {

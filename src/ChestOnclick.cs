@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ChestOnclick : MonoBehaviour
+{
+    public GameObject Full;
+}

@@ -1,0 +1,4 @@
+public class PlatFormPointer
+{
+    public static PlatFormSwitch pf { get { return PlatFormSwitch.instance; } }
+}
