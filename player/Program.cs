@@ -143,7 +143,8 @@ public static class Program
             foreach (Text t in g.GetComponents<Text>())
             {
                 string old;
-                if (!seen.TryGetValue(t, out old) || old != t.text)
+                seen.TryGetValue(t, out old);
+                if ((old ?? "") != t.text)
                 {
                     seen[t] = t.text;
                     Console.WriteLine(g.name + ": " + t.text);

@@ -8,11 +8,11 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float deltaTime = 0.02f;
+        internal const float deltaTime = 0.02f;
         public static readonly List<GameObject> objects = new List<GameObject>();
         public static readonly List<string> loadedScenes = new List<string>();
         public static bool quitted;
-        public static int frameCount { get; private set; }
+        internal static int frameCount;
         internal static double clock;
         internal static bool building;
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
