@@ -30,12 +30,12 @@ public static class Scenes
         return Obj(name, parent, active).AddComponent<T>();
     }
 
-    static List<T> Many<T>(string name, int count, GameObject parent, bool active = true) where T : Component, new()
+    static List<T> Many<T>(string name, int count, GameObject parent) where T : Component, new()
     {
         List<T> list = new List<T>();
         for (int i = 0; i < count; i++)
         {
-            list.Add(Add<T>(name + i, parent, active));
+            list.Add(Add<T>(name + i, parent));
         }
         return list;
     }
@@ -87,8 +87,9 @@ public static class Scenes
         l.sc = sc;
         l.uni = "Loading";
         l.cn = "加载中";
-        l.cnL = Add<Text>(name + "Notice", l.gameObject).gameObject;
-        l.cnL.GetComponent<Text>().text = "抵制不良游戏，拒绝盗版游戏。注意自我保护，谨防受骗上当。适度游戏益脑，沉迷游戏伤身。合理安排时间，享受健康生活。";
+        Text notice = Add<Text>(name + "Notice", l.gameObject);
+        l.cnL = notice.gameObject;
+        notice.text = "抵制不良游戏，拒绝盗版游戏。注意自我保护，谨防受骗上当。适度游戏益脑，沉迷游戏伤身。合理安排时间，享受健康生活。";
         return l;
     }
 
@@ -186,8 +187,9 @@ public static class Scenes
         item.Pets_prefab = new List<GameObject>();
         foreach (string pet in new string[] { "Cat", "Dog", "Slime" })
         {
-            item.Pets_prefab.Add(Add<SpriteRenderer>(pet, prefabs).gameObject);
-            item.Pets_prefab[item.Pets_prefab.Count - 1].GetComponent<SpriteRenderer>().sprite = new Sprite(pet);
+            SpriteRenderer prefab = Add<SpriteRenderer>(pet, prefabs);
+            prefab.sprite = new Sprite(pet);
+            item.Pets_prefab.Add(prefab.gameObject);
         }
         item.AudioShop = new List<GameObject>();
         foreach (AudioSource sound in Many<AudioSource>("ShopSound", 5, af))
