@@ -138,12 +138,9 @@ namespace UnityEngine
             }
             foreach (GameObject g in objects.ToArray())
             {
-                if (g.activeInHierarchy)
+                if (g.transform.parent == null && g.activeInHierarchy)
                 {
-                    foreach (MonoBehaviour m in g.GetComponents<MonoBehaviour>())
-                    {
-                        m.Enable();
-                    }
+                    g.Activate();
                 }
             }
         }
