@@ -69,11 +69,7 @@ public static class Program
         else if (words[0] != "")
         {
             int dot = words[0].IndexOf('.');
-            GameObject target = GameObject.Find(words[0].Substring(0, dot));
-            if (target == null)
-            {
-                throw new ArgumentException("no active object " + words[0].Substring(0, dot));
-            }
+            GameObject target = Find(words[0].Substring(0, dot));
             string member = words[0].Substring(dot + 1);
             string[] args = words.Length > 1 ? words[1].Split(' ') : new string[0];
             if (args.Length == 2 && args[0] == "=")
@@ -88,8 +84,29 @@ public static class Program
         Engine.Frame();
     }
 
+    /// <summary>
+    /// Finds a scene object by name, active or not, an active one first, as an inspector reference does.
+    /// </summary>
+    static GameObject Find(string name)
+    {
+        GameObject g = Engine.objects.OrderBy(o => !o.activeInHierarchy).FirstOrDefault(o => o.name == name);
+        if (g == null)
+        {
+            throw new ArgumentException("no object " + name);
+        }
+        return g;
+    }
+
     static object Convert(string value, Type type)
     {
+        if (type == typeof(GameObject))
+        {
+            return Find(value);
+        }
+        if (typeof(Component).IsAssignableFrom(type))
+        {
+            return Find(value).GetComponents<Component>().FirstOrDefault(type.IsInstanceOfType);
+        }
         return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
     }
 

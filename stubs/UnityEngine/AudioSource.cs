@@ -1,4 +1,8 @@
-// Stand-in for the Unity engine: a sound; Play marks it playing at its volume.
+// Stand-in for the Unity engine: a sound; Play marks it playing at its volume, and the speaker it
+// stands in for is one line on standard output.
+using System;
+using System.Globalization;
+
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -10,6 +14,7 @@ namespace UnityEngine
         public void Play()
         {
             isPlaying = true;
+            Console.WriteLine("sound " + name + " at " + volume.ToString(CultureInfo.InvariantCulture));
         }
     }
 }
