@@ -18,8 +18,6 @@ public static class Play
         Environment.SetEnvironmentVariable("LC_ALL", "en_US.UTF-8");
         Scenes.Platform = platform;
         Scenes.Register();
-        Social.scores.Clear();
-        Social.progress.Clear();
     }
 
     public static void Load(string scene)

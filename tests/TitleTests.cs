@@ -302,6 +302,9 @@ public class TitleTests
     public void ExitLeaderboardAndTitleSounds()
     {
         Play.Shop().setmoney(700);
+        string kept = Application.persistentDataPath;
+        Play.Begin();
+        Application.persistentDataPath = kept;
         PlayerPrefs.SetFloat("music", 0.6f);
         PlayerPrefs.SetFloat("sfx", 0.3f);
         StartControl title = Play.Title();

@@ -1,26 +1,49 @@
 // Stand-in for the Unity engine's Social API and the platform's sign-in, achievements and leaderboard
-// services behind it: the player id comes from SOCIAL_USER_ID, and what is reported is kept here.
+// services behind it: the player id comes from SOCIAL_USER_ID, and what is reported is kept in
+// social.json under Application.persistentDataPath.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
 
 namespace UnityEngine
 {
     public static class Social
     {
-        public static readonly Dictionary<string, long> scores = new Dictionary<string, long>();
-        public static readonly Dictionary<string, double> progress = new Dictionary<string, double>();
+        static Reported reported;
+        static string loadedFrom;
+
+        public static Dictionary<string, long> scores { get { return Kept.scores; } }
+
+        public static Dictionary<string, double> progress { get { return Kept.progress; } }
 
         public static LocalUser localUser { get; } = new LocalUser();
+
+        static Reported Kept
+        {
+            get
+            {
+                string path = Path.Combine(Application.persistentDataPath, "social.json");
+                if (path != loadedFrom)
+                {
+                    loadedFrom = path;
+                    reported = File.Exists(path) ? JsonSerializer.Deserialize<Reported>(File.ReadAllText(path)) : new Reported();
+                }
+                return reported;
+            }
+        }
 
         public static void ReportScore(long score, string board, Action<bool> callback)
         {
             scores[board] = score;
+            File.WriteAllText(loadedFrom, JsonSerializer.Serialize(reported));
             callback?.Invoke(true);
         }
 
         public static void ReportProgress(string achievementID, double progressDone, Action<bool> callback)
         {
             progress[achievementID] = progressDone;
+            File.WriteAllText(loadedFrom, JsonSerializer.Serialize(reported));
             callback?.Invoke(true);
         }
 
@@ -38,6 +61,13 @@ namespace UnityEngine
             {
                 get { return Environment.GetEnvironmentVariable("SOCIAL_USER_ID") ?? "0"; }
             }
+        }
+
+        class Reported
+        {
+            public Dictionary<string, long> scores { get; set; } = new Dictionary<string, long>();
+
+            public Dictionary<string, double> progress { get; set; } = new Dictionary<string, double>();
         }
     }
 }
