@@ -160,19 +160,20 @@ public class SlotChoose : MonoBehaviour
             icloudConfirm.transform.parent.GetComponent<Button>().interactable=false;
         }
 
-        // icloudDate is read one frame later. Once filled with the row 203 text, it keeps that
-        // text for later checks.
+        // icloudDate is read one frame later. While it is empty, the row 203 text is shown in its
+        // place and icloudDate stays empty for later checks.
         yield return new WaitForEndOfFrame();
         
-        if(icloudDate==null)
+        string cloudDate = icloudDate;
+        if(cloudDate==null)
         {
-            icloudDate= SC.DBsys.Language()[203][langSet];
+            cloudDate= SC.DBsys.Language()[203][langSet];
         }
 
         
 
         icloudNotice.text = SC.DBsys.Language()[368][langSet] + SC.DBsys.Language()[369][langSet] + "  " + si + "\n";
-        icloudNotice.text += "iCloud" + SC.DBsys.Language()[369][langSet] + " " + icloudDate + "\n";
+        icloudNotice.text += "iCloud" + SC.DBsys.Language()[369][langSet] + " " + cloudDate + "\n";
         icloudNotice.text += SC.DBsys.Language()[366][langSet];
 
         icloudConfirm.text = SC.DBsys.Language()[328][langSet];
@@ -212,16 +213,17 @@ public class SlotChoose : MonoBehaviour
 
         yield return new WaitForEndOfFrame();
 
-        if(icloudDate==null)
+        string cloudDate = icloudDate;
+        if(cloudDate==null)
         {
-            icloudDate= SC.DBsys.Language()[203][langSet];
+            cloudDate= SC.DBsys.Language()[203][langSet];
             icloudConfirm.transform.parent.GetComponent<Button>().interactable=false;
         }
 
         
 
         icloudNotice.text = SC.DBsys.Language()[368][langSet] + SC.DBsys.Language()[369][langSet] + "  " + si + "\n";
-        icloudNotice.text += "iCloud" + SC.DBsys.Language()[369][langSet] + " " + icloudDate + "\n";
+        icloudNotice.text += "iCloud" + SC.DBsys.Language()[369][langSet] + " " + cloudDate + "\n";
         icloudNotice.text += SC.DBsys.Language()[367][langSet];
 
         icloudConfirm.text = SC.DBsys.Language()[328][langSet];

@@ -139,9 +139,9 @@ public class StartControl : MonoBehaviour
 
     public void ExitButton()
     {
-        if (isMobile())
+        if (Application.platform == RuntimePlatform.Android)
         {
-            // On mobile, exit calls ExitGame on the current Android activity.
+            // On Android, exit calls ExitGame on the current Android activity.
             using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
                 using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))

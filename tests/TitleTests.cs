@@ -202,9 +202,13 @@ public class TitleTests
     {
         Play.Begin(PlatFormSwitch.platform.ios);
         Play.Save(0, "{\"playerName\":\"Mia\"}");
-        Play.Slots().IcloudDownloadCheck(0);
+        SlotChoose slots = Play.Slots();
+        slots.IcloudDownloadCheck(0);
         Engine.Frame();
         Assert.EndsWith("This device's save will be replaced.", Play.Text("iCloudText"));
+        Assert.False(Play.Get<Button>("iCloudConfirmButton").interactable);
+        slots.IcloudDownloadCheck(0);
+        Engine.Frame();
         Assert.False(Play.Get<Button>("iCloudConfirmButton").interactable);
     }
 
