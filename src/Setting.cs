@@ -88,7 +88,6 @@ public class Setting : MonoBehaviour
         SFX.value = sfx;
         language.value = lang;
 
-        string[] s=AF.Language[lang];
         // sys is cached. It comes from SC when a StartControl is assigned, otherwise from AF.Sys.
         if(sys==null){
             if (SC != null)
@@ -170,7 +169,6 @@ public class Setting : MonoBehaviour
         PlayerPrefs.SetInt("language0", language.value);
         int lang = PlayerPrefs.GetInt("language0");
 
-        string[] s=AF.Language[lang];
         texts[0].text = sys.Language()[190][lang];
         texts[1].text = sys.Language()[191][lang];
         texts[2].text = sys.Language()[192][lang];

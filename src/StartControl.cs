@@ -164,7 +164,6 @@ public class StartControl : MonoBehaviour
     public void ChangeButtonText()
     {
         int i = PlayerPrefs.GetInt("language0");
-        string[] s = AF.Language[i];
         texts[0].text = DBsys.Language()[200][i];
         texts[1].text = DBsys.Language()[201][i];
         if (isMobile())
