@@ -23,7 +23,7 @@ public class Loading : MonoBehaviour
 
     AsyncOperation asyncLoad;
 
-    string a;
+    string prefix;
 
     void Start()
     {
@@ -47,8 +47,8 @@ public class Loading : MonoBehaviour
         {
             return;
         }
-        // For example, a progress of 0.45 shows a + "45%".
-        LoadText.text=a + ((int)(asyncLoad.progress * 100)).ToString()+"%";
+        // For example, a progress of 0.45 shows prefix + "45%".
+        LoadText.text=prefix + ((int)(asyncLoad.progress * 100)).ToString()+"%";
     }
 
     IEnumerator Act()
@@ -92,15 +92,15 @@ public class Loading : MonoBehaviour
         asyncLoad = SceneManager.LoadSceneAsync(s);
         if(PlayerPrefs.GetInt("language0") == 1)
         {
-            a = cn + " ";
+            prefix = cn + " ";
         }
         else
         {
-            a = uni + " ";
+            prefix = uni + " ";
         }
         // loading is set only after asyncLoad exists, because Update reads asyncLoad.progress.
         loading=true;
-        LoadText.text=a+"0%";
+        LoadText.text=prefix+"0%";
         while (!asyncLoad.isDone)
         {
             yield return null;

@@ -371,10 +371,10 @@ public class MainControl : MonoBehaviour
         {
             if (!string.IsNullOrEmpty(AF.Sys.Mission()[MissionID][11]))
             {
-                string[] temptemp = AF.Sys.Mission()[MissionID][11].Split('@');
-                for (int ii = 0; ii < temptemp.Length; ii++)
+                string[] missionCodes = AF.Sys.Mission()[MissionID][11].Split('@');
+                for (int ii = 0; ii < missionCodes.Length; ii++)
                 {
-                    int misID = int.Parse(temptemp[ii].Remove(0, 1));
+                    int misID = int.Parse(missionCodes[ii].Remove(0, 1));
                     // Mission 76 needs both 75 and 8 completed, so it is only opened when both are
                     // already at state 2, rather than as soon as either one unlocks it.
                     if (misID == 76)
@@ -394,10 +394,10 @@ public class MainControl : MonoBehaviour
             }
             if (!string.IsNullOrEmpty(AF.Sys.Mission()[MissionID][12]))
             {
-                string[] temptemp = AF.Sys.Mission()[MissionID][12].Split('@');
-                for (int ii = 0; ii < temptemp.Length; ii++)
+                string[] missionCodes = AF.Sys.Mission()[MissionID][12].Split('@');
+                for (int ii = 0; ii < missionCodes.Length; ii++)
                 {
-                    int misID = int.Parse(temptemp[ii].Remove(0, 1));
+                    int misID = int.Parse(missionCodes[ii].Remove(0, 1));
                     AF.User.user.Mission[misID] = 2;
                 }
             }
@@ -554,11 +554,11 @@ public class MainControl : MonoBehaviour
                 {
                     totalString += "\n";
                 }
-                string[] tempota = rewstr[ii].Split('^');
-                int addmaterial_它物品 = int.Parse(tempota[0].Remove(0, 1));
-                int addmaterial_amount = int.Parse(tempota[1]);
-                AF.User.user.Material[addmaterial_它物品] += addmaterial_amount;
-                totalString = totalString + AF.Sys.Gear()[addmaterial_它物品][1 + AF.LanguageSetting] + " x " + addmaterial_amount.ToString();
+                string[] materialReward = rewstr[ii].Split('^');
+                int addmaterial_id = int.Parse(materialReward[0].Remove(0, 1));
+                int addmaterial_amount = int.Parse(materialReward[1]);
+                AF.User.user.Material[addmaterial_id] += addmaterial_amount;
+                totalString = totalString + AF.Sys.Gear()[addmaterial_id][1 + AF.LanguageSetting] + " x " + addmaterial_amount.ToString();
             }
             else if (firstrew[0] == 'I')
             {

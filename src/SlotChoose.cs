@@ -152,11 +152,11 @@ public class SlotChoose : MonoBehaviour
         int langSet = PlayerPrefs.GetInt("language0");
 
         MyDbpass_User user1 = new MyDbpass_User(ID);
-        string si = user1.GetFileDate();
+        string localDate = user1.GetFileDate();
 
-        if(si==null)
+        if(localDate==null)
         {
-            si = SC.DBsys.Language()[203][langSet];
+            localDate = SC.DBsys.Language()[203][langSet];
             icloudConfirm.transform.parent.GetComponent<Button>().interactable=false;
         }
 
@@ -172,7 +172,7 @@ public class SlotChoose : MonoBehaviour
 
         
 
-        icloudNotice.text = SC.DBsys.Language()[368][langSet] + SC.DBsys.Language()[369][langSet] + "  " + si + "\n";
+        icloudNotice.text = SC.DBsys.Language()[368][langSet] + SC.DBsys.Language()[369][langSet] + "  " + localDate + "\n";
         icloudNotice.text += "iCloud" + SC.DBsys.Language()[369][langSet] + " " + cloudDate + "\n";
         icloudNotice.text += SC.DBsys.Language()[366][langSet];
 
@@ -204,11 +204,11 @@ public class SlotChoose : MonoBehaviour
         int langSet = PlayerPrefs.GetInt("language0");
 
         MyDbpass_User user1 = new MyDbpass_User(ID);
-        string si = user1.GetFileDate();
+        string localDate = user1.GetFileDate();
 
-        if(si==null)
+        if(localDate==null)
         {
-            si = SC.DBsys.Language()[203][langSet];
+            localDate = SC.DBsys.Language()[203][langSet];
         }
 
         yield return new WaitForEndOfFrame();
@@ -222,7 +222,7 @@ public class SlotChoose : MonoBehaviour
 
         
 
-        icloudNotice.text = SC.DBsys.Language()[368][langSet] + SC.DBsys.Language()[369][langSet] + "  " + si + "\n";
+        icloudNotice.text = SC.DBsys.Language()[368][langSet] + SC.DBsys.Language()[369][langSet] + "  " + localDate + "\n";
         icloudNotice.text += "iCloud" + SC.DBsys.Language()[369][langSet] + " " + cloudDate + "\n";
         icloudNotice.text += SC.DBsys.Language()[367][langSet];
 

@@ -112,8 +112,8 @@ public class StartControl : MonoBehaviour
         // assets path.
         if(PlatFormSwitch.instance._platform == PlatFormSwitch.platform.wegame)
         {
-            string palyid= PlatFormSwitch.instance.getPlayerID();
-            if (TxtHelper.Contains(Application.streamingAssetsPath + "/IDS.txt", palyid))
+            string playerID= PlatFormSwitch.instance.getPlayerID();
+            if (TxtHelper.Contains(Application.streamingAssetsPath + "/IDS.txt", playerID))
             {
                 showMessage("温馨提示：\n根据健康系统限制，由于您是未成年玩家，\n非节假日仅能游玩1.5小时，\n节假日仅有游玩3小时,\n每天22：00-次日8：00无法登陆游戏，\n请留意游玩时间");
             }
