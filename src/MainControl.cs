@@ -984,7 +984,7 @@ public class MainControl : MonoBehaviour
         }
         else
         {
-            totalcost += Random.Range((int)((float)itemcost * 0.5f), (int)((float)itemcost * 1.5f));
+            totalcost += Random.Range((int)(itemcost * 0.5f), (int)(itemcost * 1.5f));
         }
         int missiontype = 0;
         if (whatitem < AF.GearCode[10])
@@ -1026,7 +1026,7 @@ public class MainControl : MonoBehaviour
             }
             else
             {
-                totalcost += Random.Range((int)((float)itemcost * 0.2f), (int)((float)itemcost * 0.5f));
+                totalcost += Random.Range((int)(itemcost * 0.2f), (int)(itemcost * 0.5f));
             }
             PlayerPrefs.SetInt("RMNPC", NPCget);
             PlayerPrefs.SetString("RMPrice", "C" + totalcost.ToString());
@@ -1040,16 +1040,16 @@ public class MainControl : MonoBehaviour
             // The bonus shrinks as the base stat grows. With realatk 200, cut = 0.8 and cut2 =
             // 0.4, so the requirement is 200 + 80..160. At 1000 or above the cut is zero or
             // negative, and the requirement stays at or below the base value.
-            float cut = 1f - ((float)realatk / 1000f);
+            float cut = 1f - (realatk / 1000f);
             float cut2 = cut / 2f;
-            atkget = realatk + (int)Random.Range((float)realatk * cut2, (float)realatk * cut);
+            atkget = realatk + (int)Random.Range(realatk * cut2, realatk * cut);
             if (itemcost < 200)
             {
                 totalcost += Random.Range(100, 200);
             }
             else
             {
-                totalcost += Random.Range((int)((float)itemcost * 0.2f), (int)((float)itemcost * 0.5f));
+                totalcost += Random.Range((int)(itemcost * 0.2f), (int)(itemcost * 0.5f));
             }
             PlayerPrefs.SetInt("RMNPC", NPCget);
             PlayerPrefs.SetString("RMPrice", "C" + totalcost.ToString());
@@ -1070,15 +1070,15 @@ public class MainControl : MonoBehaviour
             }
             else
             {
-                totalcost += Random.Range((int)((float)itemcost * 0.2f), (int)((float)itemcost * 0.5f));
+                totalcost += Random.Range((int)(itemcost * 0.2f), (int)(itemcost * 0.5f));
             }
             int intget = 0;
             int realint = int.Parse(AF.Sys.Gear()[whatitem][10]);
             // The same scaling as the attack roll, applied to the gear's int column (10) instead
             // of attack (9).
-            float cut = 1f - ((float)realint / 1000f);
+            float cut = 1f - (realint / 1000f);
             float cut2 = cut / 2f;
-            intget = realint + (int)Random.Range((float)realint * cut2, (float)realint * cut);
+            intget = realint + (int)Random.Range(realint * cut2, realint * cut);
 
             if (itemcost < 200)
             {
@@ -1086,7 +1086,7 @@ public class MainControl : MonoBehaviour
             }
             else
             {
-                totalcost += Random.Range((int)((float)itemcost * 0.2f), (int)((float)itemcost * 0.5f));
+                totalcost += Random.Range((int)(itemcost * 0.2f), (int)(itemcost * 0.5f));
             }
             PlayerPrefs.SetInt("RMNPC", NPCget);
             PlayerPrefs.SetString("RMPrice", "C" + totalcost.ToString());
@@ -1125,7 +1125,7 @@ public class MainControl : MonoBehaviour
         }
         else
         {
-            totalcost += Random.Range((int)((float)itemcost * 0.5f), (int)((float)itemcost * 1.5f));
+            totalcost += Random.Range((int)(itemcost * 0.5f), (int)(itemcost * 1.5f));
         }
         int amount = Random.Range(5, 20);
         // Sponsor orders scale the base price by amount+2. For example, itemcost 150 + 120 = 270
@@ -1167,7 +1167,7 @@ public class MainControl : MonoBehaviour
             }
             else
             {
-                totalcost += Random.Range((int)((float)itemcost * 0.2f), (int)((float)itemcost * 0.5f));
+                totalcost += Random.Range((int)(itemcost * 0.2f), (int)(itemcost * 0.5f));
             }
             PlayerPrefs.SetInt("RMNPC2", NPCget);
             PlayerPrefs.SetString("RMPrice2", "C" + totalcost.ToString());
@@ -1178,16 +1178,16 @@ public class MainControl : MonoBehaviour
         {
             int atkget = 0;
             int realatk = int.Parse(AF.Sys.Gear()[whatitem][9]);
-            float cut = 1f - ((float)realatk / 1000f);
+            float cut = 1f - (realatk / 1000f);
             float cut2 = cut / 2f;
-            atkget = realatk + (int)Random.Range((float)realatk * cut2, (float)realatk * cut);
+            atkget = realatk + (int)Random.Range(realatk * cut2, realatk * cut);
             if (itemcost < 200)
             {
                 totalcost += Random.Range(100, 200);
             }
             else
             {
-                totalcost += Random.Range((int)((float)itemcost * 0.2f), (int)((float)itemcost * 0.5f));
+                totalcost += Random.Range((int)(itemcost * 0.2f), (int)(itemcost * 0.5f));
             }
             PlayerPrefs.SetInt("RMNPC2", NPCget);
             PlayerPrefs.SetString("RMPrice2", "C" + totalcost.ToString());
@@ -1207,13 +1207,13 @@ public class MainControl : MonoBehaviour
             }
             else
             {
-                totalcost += Random.Range((int)((float)itemcost * 0.2f), (int)((float)itemcost * 0.5f));
+                totalcost += Random.Range((int)(itemcost * 0.2f), (int)(itemcost * 0.5f));
             }
             int intget = 0;
             int realint = int.Parse(AF.Sys.Gear()[whatitem][10]);
-            float cut = 1f - ((float)realint / 1000f);
+            float cut = 1f - (realint / 1000f);
             float cut2 = cut / 2f;
-            intget = realint + (int)Random.Range((float)realint * cut2, (float)realint * cut);
+            intget = realint + (int)Random.Range(realint * cut2, realint * cut);
 
             if (itemcost < 200)
             {
@@ -1221,7 +1221,7 @@ public class MainControl : MonoBehaviour
             }
             else
             {
-                totalcost += Random.Range((int)((float)itemcost * 0.2f), (int)((float)itemcost * 0.5f));
+                totalcost += Random.Range((int)(itemcost * 0.2f), (int)(itemcost * 0.5f));
             }
             PlayerPrefs.SetInt("RMNPC2", NPCget);
             PlayerPrefs.SetString("RMPrice2", "C" + totalcost.ToString());
@@ -1529,9 +1529,7 @@ public class MainControl : MonoBehaviour
             if (C.GetComponent<CraftControl>().staff != null)
             {
                 CCC.StaffID = C.GetComponent<CraftControl>().StaffID;
-                List<int> StaffSkill = new List<int>();
-                StaffSkill = AF.StaffDB.StaffSkills(CCC.StaffID);
-                CCC.StuffSkills = StaffSkill;
+                CCC.StuffSkills = AF.StaffDB.StaffSkills(CCC.StaffID);
             }
             else { CCC.StaffID = 0; }
             CTCs.Add(CCC);
@@ -1540,8 +1538,7 @@ public class MainControl : MonoBehaviour
         // the whole list.
         foreach (GameObject C in _CIs)
         {
-            CraftSkillImprove CSI = new CraftSkillImprove();
-            CSI = CheckImprove(C.GetComponent<CraftControl>());
+            CraftSkillImprove CSI = CheckImprove(C.GetComponent<CraftControl>());
             C.GetComponent<CraftControl>().csi = CSI;
         }
     }

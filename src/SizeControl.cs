@@ -9,9 +9,9 @@ public class SizeControl : MonoBehaviour
     void Start()
     {
         float ratio=1;
-        if((float)Screen.width/(float)Screen.height>16f/9f)
+        if((float)Screen.width/Screen.height>16f/9f)
         {
-            ratio=((float)Screen.width/(float)Screen.height)/(16f/9f);
+            ratio=((float)Screen.width/Screen.height)/(16f/9f);
         }
         gameObject.transform.localScale=new Vector3(ratio,ratio,1);
     }
