@@ -179,7 +179,7 @@ public class MainControl : MonoBehaviour
 
             CloseTutorUI();
         }
-        //3조任務特殊狀況轉跳
+        //任務特殊狀況轉跳
         if (AF.User.user.Mission[4] == 2 && AF.User.user.Mission[286] <= 1)
         {
             AF.User.user.Mission[286] = 1;
@@ -606,7 +606,7 @@ public class MainControl : MonoBehaviour
 
             }
             else if (firstrew[0] == 'A')
-            {//установите квест на разблокировку нового приключения
+            {//解鎖新冒險
                 int advID = int.Parse(rewstr[ii].Remove(0, 1));
                 UnlockAdvanture(advID);
                 if (totalString != null) { totalString += "\n"; }

@@ -267,7 +267,7 @@ public class Setting : MonoBehaviour
                 // for example 3 gives 1280x720. The Start scene is then reloaded.
                 if (index == resolutions.Length / 2) // 主屏分辨率选项
                 {
-                    // 使用Normally全屏模式
+                    // 使用全屏模式
                     Screen.fullScreen = false;
                     Screen.SetResolution(Screen.currentResolution.width, Screen.currentResolution.height, true);
                 }
