@@ -1,29 +1,14 @@
 // Stand-in for the Unity engine: preferences kept in prefs.json under Application.persistentDataPath.
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
-using System.Text.Json;
 
 namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        static Dictionary<string, string> prefs;
-        static string loadedFrom;
+        static readonly PersistentFile<Dictionary<string, string>> kept = new PersistentFile<Dictionary<string, string>>("prefs.json");
 
-        static Dictionary<string, string> Prefs
-        {
-            get
-            {
-                string path = Path.Combine(Application.persistentDataPath, "prefs.json");
-                if (path != loadedFrom)
-                {
-                    loadedFrom = path;
-                    prefs = File.Exists(path) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path)) : new Dictionary<string, string>();
-                }
-                return prefs;
-            }
-        }
+        static Dictionary<string, string> Prefs { get { return kept.Value; } }
 
         static string Get(string key, char type)
         {
@@ -34,7 +19,7 @@ namespace UnityEngine
         static void Set(string key, char type, string value)
         {
             Prefs[key] = type + ":" + value;
-            File.WriteAllText(loadedFrom, JsonSerializer.Serialize(prefs));
+            kept.Save();
         }
 
         public static bool HasKey(string key)

@@ -3,47 +3,30 @@
 // social.json under Application.persistentDataPath.
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Text.Json;
 
 namespace UnityEngine
 {
     public static class Social
     {
-        static Reported reported;
-        static string loadedFrom;
+        static readonly PersistentFile<Reported> kept = new PersistentFile<Reported>("social.json");
 
-        public static Dictionary<string, long> scores { get { return Kept.scores; } }
+        public static Dictionary<string, long> scores { get { return kept.Value.scores; } }
 
-        public static Dictionary<string, double> progress { get { return Kept.progress; } }
+        public static Dictionary<string, double> progress { get { return kept.Value.progress; } }
 
         public static LocalUser localUser { get; } = new LocalUser();
-
-        static Reported Kept
-        {
-            get
-            {
-                string path = Path.Combine(Application.persistentDataPath, "social.json");
-                if (path != loadedFrom)
-                {
-                    loadedFrom = path;
-                    reported = File.Exists(path) ? JsonSerializer.Deserialize<Reported>(File.ReadAllText(path)) : new Reported();
-                }
-                return reported;
-            }
-        }
 
         public static void ReportScore(long score, string board, Action<bool> callback)
         {
             scores[board] = score;
-            File.WriteAllText(loadedFrom, JsonSerializer.Serialize(reported));
+            kept.Save();
             callback?.Invoke(true);
         }
 
         public static void ReportProgress(string achievementID, double progressDone, Action<bool> callback)
         {
             progress[achievementID] = progressDone;
-            File.WriteAllText(loadedFrom, JsonSerializer.Serialize(reported));
+            kept.Save();
             callback?.Invoke(true);
         }
 
